@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty holder class; the enums are declared elsewhere.
+/// </summary>
+public class Enums
+{
+    
+}

@@ -1,0 +1,46 @@
+using Mirror;
+using UnityEngine;
+
+/// <summary>
+/// Scene singleton holding the shared verdict-button state.
+/// </summary>
+public class ShipControlCenter : NetworkBehaviour
+{
+    #region GENERAL METHODS
+
+    [field: Header("Button Settings")]
+    [SerializeField, SyncVar] private bool m_IsButtonPressed;
+    public bool IsButtonPressed => m_IsButtonPressed;
+
+    // Instance
+    public static ShipControlCenter Instance { get; private set; }
+
+    private void Awake()
+    {
+        if(Instance == null) Instance = this;
+    }
+
+    private void OnDestroy()
+    {
+        // Cleared unconditionally, even when this object never became the instance.
+        Instance = null;
+    }
+
+    /// <summary>
+    /// requiresAuthority false lets any client send the verdict, not only the object's owner.
+    /// </summary>
+    [Command(requiresAuthority = false)]
+    public void PressButton(ShipStatus _shipStatus)
+    {
+        m_IsButtonPressed = true;
+
+        ShipManager.Instance.FinishShipCheck(_shipStatus);
+    }
+
+    public void ResetButtons()
+    {
+        this.m_IsButtonPressed = false;
+    }
+
+    #endregion
+}
