@@ -80,13 +80,13 @@ public class ShipManager : NetworkBehaviour
 
         // That is only for server!!!
         m_CurrentShip.gameObject.transform.position = m_ShipTransforms[0].position;
+        m_CurrentShip.ShipDataController.InitializeShip();
 
-        // Moves from point 0 to point 1; the ship's data and the control buttons are only set up
-        // once it arrives.
+        // Moves from point 0 to point 1; the ship's data is set before GiveShipDatas copies it, and
+        // the control buttons are reset once it arrives.
         m_ShipInitialMoveTween = m_CurrentShip.ShipController.MoveShip(m_ShipTransforms[1]);
         m_ShipInitialMoveTween.OnComplete(() =>
         {
-            m_CurrentShip.ShipDataController.InitializeShip();
             ShipControlCenter.Instance.ResetButtons();
         }
         );
