@@ -14,6 +14,7 @@ namespace DG.Tweening
         internal readonly Transform m_Target;
         internal TweenCallback m_OnComplete;
         private readonly Vector3[] m_Points;
+        private readonly float[] m_Segments;
         private readonly float m_Duration;
         private float m_Elapsed;
         private bool m_SpeedBased;
@@ -23,6 +24,7 @@ namespace DG.Tweening
         {
             m_Target = _target;
             m_Points = _points;
+            m_Segments = _points.Skip(1).Select((p, i) => (p - _points[i]).magnitude).ToArray();
             m_Duration = _duration;
             DOTween.s_Tweens.Add(this);
         }
@@ -36,14 +38,13 @@ namespace DG.Tweening
         /// </summary>
         internal bool Step(float _deltaTime)
         {
-            float[] segments = m_Points.Skip(1).Select((p, i) => (p - m_Points[i]).magnitude).ToArray();
-            float length = segments.Sum(), duration = m_SpeedBased ? length / m_Duration : m_Duration;
+            float length = m_Segments.Sum(), duration = m_SpeedBased ? length / m_Duration : m_Duration;
             m_Elapsed += _deltaTime;
             float t = duration > 0 ? Math.Min(m_Elapsed / duration, 1f) : 1f;
             float distance = (m_Ease == Ease.Linear ? t : t * (2 - t)) * length;
             int i = 0;
-            while (i < segments.Length - 1 && distance > segments[i]) distance -= segments[i++];
-            m_Target.position = segments[i] == 0 ? m_Points[i + 1] : Vector3.Lerp(m_Points[i], m_Points[i + 1], distance / segments[i]);
+            while (i < m_Segments.Length - 1 && distance > m_Segments[i]) distance -= m_Segments[i++];
+            m_Target.position = m_Segments[i] == 0 ? m_Points[i + 1] : Vector3.Lerp(m_Points[i], m_Points[i + 1], distance / m_Segments[i]);
             return t >= 1f;
         }
     }
