@@ -25,8 +25,7 @@ public class InputManager : MonoBehaviour
 
     private void OnDestroy()
     {
-        // Cleared unconditionally, so destroying a duplicate also clears the live instance.
-        Instance = null;
+        if (Instance == this) Instance = null;
     }
 
     private void Start()

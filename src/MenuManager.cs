@@ -14,7 +14,7 @@ public class MenuManager : MonoBehaviour
 
     private void OnDestroy()
     {
-        if(Instance != null) Instance = null;
+        if(Instance == this) Instance = null;
     }
 
     #endregion

@@ -22,6 +22,6 @@ public class SceneReferencesManager : MonoBehaviour
 
     private void OnDestroy()
     {
-        Instance = null;
+        if (Instance == this) Instance = null;
     }
 }

@@ -22,8 +22,7 @@ public class ShipControlCenter : NetworkBehaviour
 
     private void OnDestroy()
     {
-        // Cleared unconditionally, even when this object never became the instance.
-        Instance = null;
+        if (Instance == this) Instance = null;
     }
 
     /// <summary>
@@ -32,6 +31,8 @@ public class ShipControlCenter : NetworkBehaviour
     [Command(requiresAuthority = false)]
     public void PressButton(ShipStatus _shipStatus)
     {
+        // A verdict that reaches the server after another one for the same check is dropped.
+        if (m_IsButtonPressed) return;
         m_IsButtonPressed = true;
 
         ShipManager.Instance.FinishShipCheck(_shipStatus);

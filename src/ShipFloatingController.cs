@@ -32,6 +32,7 @@ public class ShipFloatingController : MonoBehaviour
     {
         // --- SUNK SHIP FIX ---
         Vector3 avgWaterPos = Vector3.zero;
+        int foundPointCount = 0;
         for (int i = 0; i < m_FloatPoints.Count; i++)
         {
             // Getting Informations For Searching
@@ -47,16 +48,19 @@ public class ShipFloatingController : MonoBehaviour
             {
                 Vector3 targetPos = new Vector3(m_FloatPoints[i].position.x, m_SearchResult.projectedPositionWS.y, m_FloatPoints[i].position.z);
                 avgWaterPos += targetPos;
+                foundPointCount++;
                 // Float points are snapped onto the water, so next frame's search starts at the
                 // surface.
                 m_FloatPoints[i].position = targetPos;
             }
         }
-        // Divides by the total point count, including points whose search failed. Those add
-        // nothing, which pulls the average toward the origin. With no float points this divides by
-        // zero.
-        avgWaterPos /= m_FloatPoints.Count;
-        m_ShipModel.transform.position = Vector3.Lerp(m_ShipModel.transform.position, avgWaterPos, Time.deltaTime * m_FloatStrength);
+        // Averages only the points whose search found the water; when none did, the model keeps its
+        // place.
+        if (foundPointCount > 0)
+        {
+            avgWaterPos /= foundPointCount;
+            m_ShipModel.transform.position = Vector3.Lerp(m_ShipModel.transform.position, avgWaterPos, Time.deltaTime * m_FloatStrength);
+        }
 
 
         // --- TILT FIX ---

@@ -47,7 +47,7 @@ public class ShipManager : NetworkBehaviour
 
     private void OnDestroy()
     {
-        Instance = null;
+        if (Instance == this) Instance = null;
     }
 
     private void Update()
@@ -55,7 +55,8 @@ public class ShipManager : NetworkBehaviour
         // Ships are spawned and decided only on the server.
         if (!isServer) return;
 
-        if (Input.GetKeyDown(KeyCode.Space))
+        // Space starts the loop only while no ship is in its cycle.
+        if (Input.GetKeyDown(KeyCode.Space) && m_CurrentShip == null)
         {
             DetermineShipState();
         }

@@ -16,7 +16,6 @@ public class UIManager : MonoBehaviour
 
     private void OnDestroy()
     {
-        // Cleared unconditionally, even when this object is not the registered instance.
-        Instance = null;
+        if (Instance == this) Instance = null;
     }
 }

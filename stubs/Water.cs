@@ -21,7 +21,8 @@ namespace UnityEngine.Rendering.HighDefinition
         public bool ProjectPointOnWaterSurface(WaterSearchParameters _parameters, out WaterSearchResult _result)
         {
             _result = new WaterSearchResult { projectedPositionWS = new Vector3(_parameters.startPositionWS.x, transform.position.y, _parameters.startPositionWS.z) };
-            return true;
+            // The search runs from the start point down to the target; water below the target is not found.
+            return transform.position.y >= _parameters.targetPositionWS.y;
         }
     }
 }

@@ -163,6 +163,12 @@ public class JobTests
         Run("wait 6");
         Assert.Equal(SceneReferencesManager.Instance.WaterSurface.transform.position.y, model.position.y, 2);
         Assert.True(Vector3.Dot(model.rotation * Vector3.up, Vector3.up) > 0.9999f);
+
+        // A float point that finds no water is left out of the average; it does not pull the model toward the origin.
+        Transform floatPoint = GameObject.Find("FloatPoint3").transform;
+        floatPoint.position = floatPoint.position + Vector3.up * 20f;
+        Run("wait 6");
+        Assert.Equal(18f, model.position.z, 1);
     }
 
     [Fact]
