@@ -9,7 +9,7 @@ public class Enums
 }
 
 /// <summary>
-/// A ship's verdict; GiveShipDatas maps genuine to 0 and fake to 1.
+/// A ship's verdict; GiveShipDatas gives a genuine ship Passed and a fake one Rejected.
 /// </summary>
 public enum ShipStatus { Passed = 0, Rejected = 1 }
 

@@ -93,17 +93,17 @@ public class ShipManager : NetworkBehaviour
         );
     }
 
-    public void GiveShipDatas(bool _shipStatus)
+    public void GiveShipDatas(bool _isFakeShip)
     {
         ShipData shipData = m_CurrentShip.ShipDataController.ShipData;
 
-        // true maps to status 1 and false to 0; ShipStatus must keep that numbering.
-        m_CurrentShipStatus = (ShipStatus)(_shipStatus ? 1 : 0);
+        // A fake ship is to be rejected, a genuine one passed.
+        m_CurrentShipStatus = _isFakeShip ? ShipStatus.Rejected : ShipStatus.Passed;
 
-        CreateRandomInfo(shipData, _shipStatus);
+        CreateRandomInfo(shipData, _isFakeShip);
     }
 
-    private void CreateRandomInfo(ShipData _originalShipData, bool _shipStatus)
+    private void CreateRandomInfo(ShipData _originalShipData, bool _isFakeShip)
     {
         // The spawned data starts as a full copy of the real data, so a genuine ship shows no
         // mismatch.
@@ -121,7 +121,7 @@ public class ShipManager : NetworkBehaviour
             );
 
         // Genuine ships keep the copy unchanged.
-        if (!_shipStatus) return;
+        if (!_isFakeShip) return;
 
         // The integer Random.Range excludes its upper bound, so only cases 0 to 3 (target, cargo,
         // colour, flag) are ever picked.
