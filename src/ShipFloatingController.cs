@@ -30,7 +30,6 @@ public class ShipFloatingController : MonoBehaviour
 
     private void Update()
     {
-        // --- SUNK SHIP FIX ---
         Vector3 avgWaterPos = Vector3.zero;
         int foundPointCount = 0;
         for (int i = 0; i < m_FloatPoints.Count; i++)
@@ -62,26 +61,24 @@ public class ShipFloatingController : MonoBehaviour
             m_ShipModel.transform.position = Vector3.Lerp(m_ShipModel.transform.position, avgWaterPos, Time.deltaTime * m_FloatStrength);
         }
 
-
-        // --- TILT FIX ---
-        Vector3 waterAngle = Vector3.zero;
+        Vector3 waterNormal = Vector3.zero;
         // Fan triangulation around point 0: summing the cross products of consecutive edges gives
         // the area-weighted surface normal. At least three points are needed.
         for (int i = 1; i < m_FloatPoints.Count - 1; i++)
         {
             Vector3 side1 = m_FloatPoints[i].position - m_FloatPoints[0].position;
             Vector3 side2 = m_FloatPoints[i + 1].position - m_FloatPoints[0].position;
-            waterAngle += Vector3.Cross(side1, side2);
+            waterNormal += Vector3.Cross(side1, side2);
         }
 
-        waterAngle.Normalize();
+        waterNormal.Normalize();
         // The winding order of the points decides the sign of the normal, so it is flipped to
         // point upward.
-        if (Vector3.Dot(waterAngle, Vector3.up) < 0f) waterAngle = -waterAngle;
+        if (Vector3.Dot(waterNormal, Vector3.up) < 0f) waterNormal = -waterNormal;
 
         // Forward is projected onto the water plane so the ship keeps its heading while tilting to
         // the normal.
-        Quaternion targetRotation = Quaternion.LookRotation(Vector3.ProjectOnPlane(m_ShipModel.transform.forward, waterAngle).normalized, waterAngle);
+        Quaternion targetRotation = Quaternion.LookRotation(Vector3.ProjectOnPlane(m_ShipModel.transform.forward, waterNormal).normalized, waterNormal);
         m_ShipModel.transform.rotation = Quaternion.Slerp(m_ShipModel.transform.rotation, targetRotation, Time.deltaTime * m_RotationSpeed);
     }
 }
