@@ -22,7 +22,7 @@ public class MenuManager : MonoBehaviour
     public void PlayGame()
     {
         // Loads build index 0, whatever scene sits first in the build settings.
-        UnityEngine.SceneManagement.SceneManager.LoadScene(0);
+        SceneManager.LoadScene(0);
     }
 
     public void QuitGame()
